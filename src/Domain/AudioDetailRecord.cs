@@ -1,0 +1,6 @@
+namespace Commonplace.Domain
+{
+	public class AudioDetailRecord : FileDetailRecord
+	{
+	}
+}
