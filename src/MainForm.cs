@@ -21,11 +21,6 @@ namespace Commonplace
 		private System.Windows.Forms.OpenFileDialog _pickFiles;
 		private DetailList _detailList;
 
-		public DetailList DetailList
-		{
-			get { return _detailList; }
-		}
-
 		public MainForm ()
 		{
 			InitializeComponent ();

@@ -23,13 +23,14 @@ namespace Commonplace.Tests
 
 			using (MainForm window = new MainForm ())
 			{
+				DetailList list = Settings.Find<DetailList> (window, "_detailList");
 				Assert.Equal (new[] { broken, text },
 					window.AddFiles (new[] { png, broken, Path.Combine (folder, "song.ogg"), text }));
 				Assert.Equal (new[] { typeof (ImageDetailRecord), typeof (AudioDetailRecord) },
-					window.DetailList.Details.ConvertAll (r => r.GetType ()));
-				Assert.Equal (2, window.DetailList.DetailControls.Count);
-				Assert.Equal ("Public domain", window.DetailList.Details [0].License);
-				Assert.True (window.DetailList.Details [1].Watch);
+					list.Details.ConvertAll (r => r.GetType ()));
+				Assert.Equal (2, list.DetailControls.Count);
+				Assert.Equal ("Public domain", list.Details [0].License);
+				Assert.True (list.Details [1].Watch);
 			}
 		}
 
@@ -39,8 +40,9 @@ namespace Commonplace.Tests
 			Settings.Save ("watchuploads", "false");
 			using (MainForm window = new MainForm ())
 			{
+				DetailList list = Settings.Find<DetailList> (window, "_detailList");
 				window.AddFiles (new[] { "a.pdf", "b.svg" });
-				DetailRecord first = window.DetailList.Details [0];
+				DetailRecord first = list.Details [0];
 				first.Description = "Kept";
 				FileDetailRecord bulk = new FileDetailRecord ();
 				bulk.Name = "Trip";
@@ -51,11 +53,11 @@ namespace Commonplace.Tests
 				Assert.Equal ("", first.Name);
 
 				window.ApplyBulk (bulk, false, ActionResultForm.ActionResult.Yes);
-				Assert.Equal (new[] { "Trip 1", "Trip 2" }, window.DetailList.Details.ConvertAll (r => r.Name));
+				Assert.Equal (new[] { "Trip 1", "Trip 2" }, list.Details.ConvertAll (r => r.Name));
 				Assert.Equal ("Kept", first.Description);
-				Assert.Equal ("Alice", window.DetailList.Details [1].Author);
+				Assert.Equal ("Alice", list.Details [1].Author);
 				Assert.False (first.Watch);
-				Assert.Equal ("Trip 1", Settings.Find<TextBox> (window.DetailList.DetailControls [0], "_name").Text);
+				Assert.Equal ("Trip 1", Settings.Find<TextBox> (list.DetailControls [0], "_name").Text);
 
 				window.ApplyBulk (bulk, true, ActionResultForm.ActionResult.Yes);
 				Assert.True (first.Watch);
