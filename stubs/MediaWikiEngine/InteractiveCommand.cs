@@ -1,7 +1,6 @@
 // Stand-in for the MediaWikiEngine library, which no package registry serves: only the members
 // that Commonplace calls, doing the real work over HTTP.
 using System;
-using System.IO;
 using System.Net;
 using MediaWikiEngine.Domain;
 
