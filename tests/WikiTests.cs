@@ -30,7 +30,7 @@ namespace Commonplace.Tests
 					bool found = context.Request.Url.AbsolutePath == "/w/index.php"
 						&& context.Request.QueryString ["title"] == "MediaWiki:Licenses"
 						&& context.Request.QueryString ["action"] == "raw";
-					byte[] page = Encoding.UTF8.GetBytes ("Pick one:\n* Own work\n** GFDL|GNU Free Documentation License\n* PD-old|Public domain\n");
+					byte[] page = Encoding.UTF8.GetBytes ("Pick one:\n* Own work\n** GFDL|GNU Free Documentation License\n** self|cc-by-sa-4.0|Own work, CC BY-SA 4.0\n* PD-old|Public domain\n");
 					context.Response.StatusCode = found ? 200 : 404;
 					context.Response.OutputStream.Write (page, 0, page.Length);
 					context.Response.Close ();
@@ -42,9 +42,10 @@ namespace Commonplace.Tests
 				WikiConnectionConfig config = new WikiConnectionConfig (string.Format (
 					"<wiki name=\"Local\"><hostname>127.0.0.1:{0}</hostname><basepath>/w/index.php</basepath></wiki>", port));
 				var licenses = LicenseLoader.LoadLicenses (config);
-				Assert.Equal (new[] { "GFDL|GNU Free Documentation License", "PD-old|Public domain" },
+				Assert.Equal (new[] { "GFDL|GNU Free Documentation License", "self|cc-by-sa-4.0|Own work, CC BY-SA 4.0", "PD-old|Public domain" },
 					licenses.ConvertAll (l => l.Data));
 				Assert.Equal ("GNU Free Documentation License", licenses [0].Name);
+				Assert.Equal ("Own work, CC BY-SA 4.0", licenses [1].Name);
 
 				config.BasePath = "/missing/index.php";
 				Assert.Empty (LicenseLoader.LoadLicenses (config));

@@ -1,7 +1,7 @@
 namespace Commonplace.Domain
 {
 	/// <summary>
-	/// One licence line as the wiki's MediaWiki:Licenses page gives it, "template|label".
+	/// One licence line as the wiki's MediaWiki:Licenses page gives it, "template|parameters|label".
 	/// </summary>
 	public class License
 	{
@@ -13,7 +13,7 @@ namespace Commonplace.Domain
 		}
 
 		/// <summary>
-		/// The label after the first "|"; this is what the dropdowns show and what is saved as the
+		/// The label after the last "|"; this is what the dropdowns show and what is saved as the
 		/// default licence.
 		/// </summary>
 		public string Name
@@ -24,7 +24,7 @@ namespace Commonplace.Domain
 		string _data;
 		string _name;
 
-		public License (string data) : this (data, data.Substring (data.IndexOf ('|') + 1))
+		public License (string data) : this (data, data.Substring (data.LastIndexOf ('|') + 1))
 		{
 		}
 
