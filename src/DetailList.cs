@@ -128,6 +128,8 @@ namespace Commonplace
 		public void ClearFiles ()
 		{
 			_displayPanel.Controls.Clear ();
+			foreach (DetailControl control in _detailControls)
+				control.Dispose ();
 			_detailControls.Clear ();
 			_details.Clear ();
 		}
@@ -152,6 +154,8 @@ namespace Commonplace
 			_displayPanel.Controls.Remove (i);
 			_detailControls.Remove (i);
 			_details.Remove (i.Detail);
+			i.Remove -= new EventHandler (Detail_Remove);
+			i.Dispose ();
 
 			Rearrange ();
 		}

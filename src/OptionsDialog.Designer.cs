@@ -425,7 +425,9 @@ namespace Commonplace
 			config ["password"] = null;
 			config.Save ();
 
-			LoadConfig ();
+			// Only the login part is shown again, so that unsaved choices in the dialog stay.
+			_loginStatus.Text = "Your login is not saved.";
+			_forgetLogin.Enabled = false;
 		}
 
 		private void _checkNewVersionNow_Click(object sender, System.EventArgs e)

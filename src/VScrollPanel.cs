@@ -10,5 +10,12 @@ namespace Commonplace
 			// Vertical auto-scroll only; horizontal scrolling is turned off.
 			this.HScroll = false;
 		}
+
+		protected override void OnLayout (LayoutEventArgs levent)
+		{
+			base.OnLayout (levent);
+			// Auto-scroll layout brings the horizontal scrollbar back for children wider than the panel.
+			this.HorizontalScroll.Visible = false;
+		}
 	}
 }

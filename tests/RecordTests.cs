@@ -55,6 +55,10 @@ namespace Commonplace.Tests
 				Assert.Equal (list.Details, list.DetailControls.Select (c => c.Detail));
 				Assert.Equal (180, list.DetailControls [1].Top - list.DetailControls [0].Top);
 
+				VScrollPanel panel = Settings.Find<VScrollPanel> (list, "_displayPanel");
+				panel.Controls.Add (new Button { Width = panel.ClientSize.Width * 2 });
+				Assert.False (panel.HorizontalScroll.Visible);
+
 				list.ClearFiles ();
 				Assert.Empty (list.Details);
 				Assert.Empty (list.DetailControls);

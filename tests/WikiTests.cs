@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Commonplace.Controller;
@@ -53,6 +54,26 @@ namespace Commonplace.Tests
 			finally
 			{
 				wiki.Close ();
+			}
+		}
+
+		[Fact]
+		public void UpdateCheckReadsNoVersionDocumentOverPlainHttp ()
+		{
+			TcpListener server = new TcpListener (IPAddress.Loopback, 0);
+			server.Start ();
+			try
+			{
+				AutoUpdate update = new AutoUpdate ();
+				typeof (AutoUpdate).GetField ("_autoupdateCheckLocation", BindingFlags.NonPublic | BindingFlags.Static)
+					.SetValue (null, string.Format ("http://127.0.0.1:{0}/version.xml", ((IPEndPoint)server.LocalEndpoint).Port));
+				update.GetNewFile ();
+				Thread.Sleep (4000);
+				Assert.False (server.Pending ());
+			}
+			finally
+			{
+				server.Stop ();
 			}
 		}
 

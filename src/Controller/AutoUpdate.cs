@@ -17,7 +17,7 @@ namespace Commonplace.Controller
         private static string _autoupdateCheckLocation;
         static AutoUpdate()
         {
-            _autoupdateCheckLocation = "http://updates.example/wikimedia/commonplace/version/";
+            _autoupdateCheckLocation = "https://updates.example/wikimedia/commonplace/version/";
             _autoupdateCheckLocation = ConfigurationManager.AppSettings["Autoupdate.URL"];
         }
 
@@ -37,13 +37,15 @@ namespace Commonplace.Controller
 
         private bool NewVersionExists()
         {
-            WebClient wc = new WebClient();
-
-            Stream s = wc.OpenRead(_autoupdateCheckLocation);
+            // The version document and the installer it names are read over HTTPS only, so that no one
+            // on the network can change what the user is asked to install.
+            if (new Uri(_autoupdateCheckLocation).Scheme != Uri.UriSchemeHttps)
+                return false;
 
             XmlDocument versionDoc = new XmlDocument();
-            versionDoc.Load(s);
-            s.Close();
+            using (WebClient wc = new WebClient())
+            using (Stream s = wc.OpenRead(_autoupdateCheckLocation))
+                versionDoc.Load(s);
 
             _message = versionDoc.SelectSingleNode("//message") as XmlElement;
 
@@ -54,7 +56,7 @@ namespace Commonplace.Controller
             if (_newVersion > _currentVersion)
             {
                 _newUrl = current.GetAttribute("url");
-                return true;
+                return new Uri(_newUrl).Scheme == Uri.UriSchemeHttps;
             }
             else
                 return false;

@@ -76,6 +76,7 @@ namespace Commonplace.Domain
 						}
 
 						Image newImage = new Bitmap (image, new Size (newWidth, newHeight));
+						image.Dispose ();
 						image = newImage;
 						GC.Collect ();
 					}
