@@ -60,13 +60,13 @@ namespace Commonplace.Domain
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.AppendChild(xmldoc.CreateElement("wiki"));
-            XmlElement nameNode = xmldoc.CreateElement("hostname");
-            XmlElement emailNode = xmldoc.CreateElement("basepath");
+            XmlElement hostnameNode = xmldoc.CreateElement("hostname");
+            XmlElement basepathNode = xmldoc.CreateElement("basepath");
             xmldoc.DocumentElement.SetAttribute("name", this.Name);
-            nameNode.InnerText = this.Hostname;
-            emailNode.InnerText = this.BasePath;
-            xmldoc.DocumentElement.AppendChild(nameNode);
-            xmldoc.DocumentElement.AppendChild(emailNode);
+            hostnameNode.InnerText = this.Hostname;
+            basepathNode.InnerText = this.BasePath;
+            xmldoc.DocumentElement.AppendChild(hostnameNode);
+            xmldoc.DocumentElement.AppendChild(basepathNode);
             return xmldoc.OuterXml;
         }
     }
