@@ -128,23 +128,20 @@ namespace Commonplace {
             // resize panel to fit
             int		newHeight = 0;
             int		newWidth = 0;
-            float	ratio;
             if (fitHorz) {
                 newWidth = this.Width;
-                ratio = (float) img.Height / (float) img.Width;
                 // Width fills the control and height follows the image ratio. A 200x168 control
                 // with a 400x200 image gives a 200x100 panel centred with Top 34.
-                newHeight = (int) (newWidth * ratio);
+                newHeight = (int) (newWidth * imgAspect);
                 _imgPanel.Height = newHeight;
                 _imgPanel.Width = newWidth;
                 _imgPanel.Left = 0;
                 _imgPanel.Top = (this.Height - newHeight) / 2;
             } else {
                 newHeight = this.Height;
-                ratio = (float) img.Height / (float) img.Width;
                 // Height fills the control and width follows the image ratio. A 200x168 control
                 // with a 100x200 image gives an 84x168 panel centred with Left 58.
-                newWidth = (int) (newHeight / ratio);
+                newWidth = (int) (newHeight / imgAspect);
                 _imgPanel.Height = newHeight;
                 _imgPanel.Width = newWidth;
                 _imgPanel.Top = 0;

@@ -46,33 +46,31 @@ namespace Commonplace.Domain
 						float originalRatio = ((float)image.Height / (float)image.Width);
 						float boundsRatio = (float)boundsHeight / (float)boundsWidth;
 
-						bool portrait = true;
+						bool fitWidth = true;
 						if (image.Height > image.Width)
 						{
-							portrait = false;
+							fitWidth = false;
 							if (boundsRatio > originalRatio)
-								portrait = true;
+								fitWidth = true;
 						}
 						else
 						{
 							if (originalRatio > boundsRatio)
-								portrait = false;
+								fitWidth = false;
 						}
 
 						int newHeight;
 						int newWidth;
 
-						if (portrait)
+						if (fitWidth)
 						{
 							newWidth = boundsWidth;
-							float hwRatio = (float)image.Height / (float)image.Width;
-							newHeight = (int)(newWidth * hwRatio);
+							newHeight = (int)(newWidth * originalRatio);
 						}
 						else
 						{
 							newHeight = boundsHeight;
-							float whRatio = (float)image.Height / (float)image.Width;
-							newWidth = (int)(newHeight / whRatio);
+							newWidth = (int)(newHeight / originalRatio);
 						}
 
 						Image newImage = new Bitmap (image, new Size (newWidth, newHeight));
