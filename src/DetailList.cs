@@ -146,16 +146,16 @@ namespace Commonplace
 		#region Private Methods
 		private void Detail_Remove (object sender, EventArgs e)
 		{
-            DetailControl i = sender as DetailControl;
+            DetailControl control = sender as DetailControl;
 			// Senders that are not a DetailControl are ignored.
-			if (null == i)
+			if (null == control)
 				return;
 
-			_displayPanel.Controls.Remove (i);
-			_detailControls.Remove (i);
-			_details.Remove (i.Detail);
-			i.Remove -= new EventHandler (Detail_Remove);
-			i.Dispose ();
+			_displayPanel.Controls.Remove (control);
+			_detailControls.Remove (control);
+			_details.Remove (control.Detail);
+			control.Remove -= new EventHandler (Detail_Remove);
+			control.Dispose ();
 
 			Rearrange ();
 		}
