@@ -95,10 +95,10 @@ namespace Commonplace
                 _checkNewVersion.Checked = false;
 
 			_defaultLicense.Items.Clear ();
-			List<string> licenses2 = config.GetList ("licenses");
+			List<string> savedLicenses = config.GetList ("licenses");
 			_defaultLicense.Items.Add (Domain.License.None);
 
-			foreach (string licenseString in licenses2)
+			foreach (string licenseString in savedLicenses)
 			{
 				_defaultLicense.Items.Add (new Commonplace.Domain.License (licenseString));
 			}
