@@ -37,20 +37,20 @@ namespace Commonplace
 			InitializeComponent();
 			
 			// Load default config.
-			List<License> l = CachedConfig.Instance.Licenses;
-			string dl = CachedConfig.Instance.DefaultLicense;
+			List<License> licenses = CachedConfig.Instance.Licenses;
+			string defaultName = CachedConfig.Instance.DefaultLicense;
 			
 			// Fill license dropdown.
-			_license.Items.AddRange( l.ToArray() );
+			_license.Items.AddRange( licenses.ToArray() );
 			// A default licence is picked only when its name matches an entry exactly; with no
 			// match the dropdown starts with nothing selected.
-			if( dl.Length > 0 )
+			if( defaultName.Length > 0 )
 			{
-				foreach( License lc in _license.Items )
+				foreach( License license in _license.Items )
 				{
 					// No break, so if several entries share the name, the last one wins.
-					if( lc.Name == dl )
-						_defaultLicense = lc;
+					if( license.Name == defaultName )
+						_defaultLicense = license;
 				}
 			}
 		}
